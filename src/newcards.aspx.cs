@@ -31,7 +31,7 @@ public partial class newcards : System.Web.UI.Page
         string gvcmd = e.CommandArgument.ToString();
         Session["c_id"] = gvcmd;
 
-        GridViewRow gr = gv.Rows[0];
+        GridViewRow gr = (GridViewRow)((Control)e.CommandSource).NamingContainer;
         string cover = gr.Cells[1].Text;
         string inside = gr.Cells[2].Text;
         Session["cover"] = cover;

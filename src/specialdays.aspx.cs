@@ -33,7 +33,7 @@ public partial class specialdays : System.Web.UI.Page
         Session["c_id"] = gvcmd;
 
 
-        GridViewRow gr = gv.Rows[0];
+        GridViewRow gr = (GridViewRow)((Control)e.CommandSource).NamingContainer;
         string cover = gr.Cells[1].Text;
         string inside = gr.Cells[2].Text;
 

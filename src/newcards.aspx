@@ -1,0 +1,15 @@
+<%@ Page Language="C#" MasterPageFile="~/Site.master" CodeFile="newcards.aspx.cs" Inherits="newcards" %>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+<h2>New Cards</h2>
+<asp:GridView ID="gv" runat="server" DataSourceID="cards" AutoGenerateColumns="false" OnRowCommand="gv_RowCommand">
+<Columns>
+<asp:ImageField DataImageUrlField="path"/>
+<asp:BoundField DataField="cover"/>
+<asp:BoundField DataField="inside"/>
+<asp:TemplateField><ItemTemplate><asp:Button ID="send" runat="server" Text="Send" CommandArgument='<%# Eval("card_id") %>'/></ItemTemplate></asp:TemplateField>
+</Columns>
+</asp:GridView>
+<asp:SqlDataSource ID="cards" runat="server" ConnectionString="<%$ ConnectionStrings:conn %>" SelectCommand="select * from card_master where category=@category">
+<SelectParameters><asp:Parameter Name="category" DefaultValue="newcards"/></SelectParameters>
+</asp:SqlDataSource>
+</asp:Content>
