@@ -46,7 +46,7 @@ public partial class send_card : System.Web.UI.Page
 
             string s = dt.Rows[0]["path"].ToString();
                 message.Attachments.Add(new System.Net.Mail.Attachment(Server.MapPath(s)));
-            System.Net.Mail.SmtpClient smtp = new System.Net.Mail.SmtpClient("smtp.gmail.com", 587);
+            System.Net.Mail.SmtpClient smtp = new System.Net.Mail.SmtpClient();
             smtp.EnableSsl = true;
             System.Net.NetworkCredential NetworkCred = new System.Net.NetworkCredential("card.sender@mail.example", "SMTP_PASSWORD");
             smtp.Credentials = NetworkCred;
