@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 top=$PWD run=$PWD/.run
 mkdir -p "$run"
 if [ ! -f "$run/cert.pem" ]; then
-  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost \
+  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=localhost/O=E-Cards $(date +%s%N)" \
     -addext subjectAltName=DNS:localhost,IP:127.0.0.1 -keyout "$run/key.pem" -out "$run/cert.pem" 2>/dev/null
 fi
 cert-sync --user "$run/cert.pem" >/dev/null
