@@ -22,7 +22,7 @@ public partial class login : System.Web.UI.Page
         string str = "select * from user_login where user_id=@user_id and password=@password";
         SqlDataAdapter da = new SqlDataAdapter(str, con);
         da.SelectCommand.Parameters.AddWithValue("@user_id", uid.Text);
-        da.SelectCommand.Parameters.AddWithValue("@password", pass.Text);
+        da.SelectCommand.Parameters.AddWithValue("@password", PasswordHash.Compute(uid.Text, pass.Text));
         DataTable dt = new DataTable();
         da.Fill(dt);
          if (dt.Rows.Count > 0)

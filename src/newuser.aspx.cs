@@ -20,11 +20,11 @@ public partial class newuser : System.Web.UI.Page
         cmd.Parameters.AddWithValue("@user_name", unm.Text);
         cmd.Parameters.AddWithValue("@user_email", uemail.Text);
         cmd.Parameters.AddWithValue("@user_id", uid.Text);
-        cmd.Parameters.AddWithValue("@password", pass.Text);
+        cmd.Parameters.AddWithValue("@password", PasswordHash.Compute(uid.Text, pass.Text));
         cmd.ExecuteNonQuery();
         cmd = new SqlCommand("insert into user_login (user_id,password) values(@user_id,@password)", con);
         cmd.Parameters.AddWithValue("@user_id", uid.Text);
-        cmd.Parameters.AddWithValue("@password", pass.Text);
+        cmd.Parameters.AddWithValue("@password", PasswordHash.Compute(uid.Text, pass.Text));
         cmd.ExecuteNonQuery();
         Session["uid"] = uid.Text;
     }

@@ -44,7 +44,7 @@ public class SiteTests
     public void Register_then_log_in_with_the_new_account()
     {
         var id = Register(new Browser());
-        Assert.Equal("Ann", Query("select user_name from user_info where user_id=@id", ("@id", id)).Single()[0]);
+        Assert.Equal("Ann", Query("select user_name from user_info natural join user_login where user_id=@id and password<>'secret'", ("@id", id)).Single()[0]);
 
         var later = new Browser();
         LogIn(later, id, "wrong");
