@@ -22,7 +22,7 @@ public partial class admin_login : System.Web.UI.Page
         string str = "select * from admin where admin_id=@admin_id and password=@password";
         SqlDataAdapter da = new SqlDataAdapter(str, con);
         da.SelectCommand.Parameters.AddWithValue("@admin_id", aid.Text);
-        da.SelectCommand.Parameters.AddWithValue("@password", pass.Text);
+        da.SelectCommand.Parameters.AddWithValue("@password", PasswordHash.Compute(aid.Text, pass.Text));
         DataTable dt = new DataTable();
         da.Fill(dt);
         if (dt.Rows.Count > 0)

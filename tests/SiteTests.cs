@@ -75,6 +75,7 @@ public class SiteTests
         Assert.Contains("Username & Password invalid", browser.Html);
         browser.Click("login_admin", ("aid", "admin"), ("pass", "admin"));
         Assert.Equal("/admin/admin_home.aspx", browser.Url);
+        Assert.Empty(Query("select * from admin where password='admin'"));
     }
 
     [Fact]

@@ -4,7 +4,7 @@ create table user_login (user_id varchar(50) primary key, password varchar(50));
 create table feedback (user_id varchar(50), user_name varchar(100), email_id varchar(100), comment varchar(1000));
 create table card_master (card_id int primary key, category varchar(50), path varchar(200), cover varchar(200), inside varchar(1000));
 create table sender_info (user_id varchar(50), card_id int, rec_mail_id varchar(100), msg varchar(1000));
-insert into admin values ('admin', 'admin');
+insert into admin values ('admin', '7C47Tdvx3+ymeuw2tcerwwVcgKs=');
 insert into card_master values
 (1, 'birthday', 'images/birthday1.png', 'Happy Birthday', 'Wishing you a wonderful year ahead.'),
 (2, 'birthday', 'images/birthday2.png', 'Another Year Older', 'May all your birthday wishes come true.'),
