@@ -44,13 +44,12 @@ public partial class send_card : System.Web.UI.Page
             message.Body = inside;
             message.IsBodyHtml = true;
 
-            string s = dt.Rows[0]["path"].ToString();
-                message.Attachments.Add(new System.Net.Mail.Attachment(Server.MapPath(s)));
+            string path = dt.Rows[0]["path"].ToString();
+                message.Attachments.Add(new System.Net.Mail.Attachment(Server.MapPath(path)));
             System.Net.Mail.SmtpClient smtp = new System.Net.Mail.SmtpClient();
             smtp.EnableSsl = true;
             System.Net.NetworkCredential NetworkCred = new System.Net.NetworkCredential("card.sender@mail.example", "SMTP_PASSWORD");
             smtp.Credentials = NetworkCred;
-            smtp.EnableSsl = true;
             smtp.Send(message);
 
             cmd = new SqlCommand("insert into sender_info (user_id,card_id,rec_mail_id,msg) values(@user_id,@card_id,@rec_mail_id,@msg)", con);
